@@ -47,8 +47,8 @@ namespace MonitorSQL
     }
 
     /// <summary>
-    /// Runs before Shown. With an argument the file is converted here, and Application.Exit is
-    /// called either way.
+    /// Runs before Shown. With an argument the file is converted here and Application.Exit is
+    /// called; without one the window stays open.
     /// </summary>
     private void Form1_Load(object sender, EventArgs e)
     {
@@ -57,8 +57,8 @@ namespace MonitorSQL
         TracerSQL.ProcessadorTracer vP = new TracerSQL.ProcessadorTracer();
         vP.vNomeArquivo = vArqEntrada[0];
         vP.ProcessaArquivo();
+        Application.Exit();
       }
-      Application.Exit();
     }
   }
 }

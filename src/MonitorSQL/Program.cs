@@ -11,8 +11,8 @@ namespace MonitorSQL
     [STAThread]
     static void Main(string[] args)
     {
-      // With a path argument the file is converted without opening any window; otherwise Main just
-      // returns.
+      // With a path argument the file is converted without opening any window; otherwise Form1
+      // opens.
       if (args.Length > 0)
       {
         TracerSQL.ProcessadorTracer vP = new TracerSQL.ProcessadorTracer();
@@ -22,7 +22,7 @@ namespace MonitorSQL
       }
       else
       {
-        Application.Exit();
+        Application.Run(new Form1(args));
       }
     }
   }
