@@ -8,11 +8,12 @@ namespace MonitorSQL.Tests
   public class Form1Tests
   {
     [Fact]
-    public void ExecutarConverteOArquivoDaCaixaEIgnoraCaixaVazia()
+    public void ExecutarConverteOArquivoDaCaixaEIgnoraCaixaVaziaEFecharFechaAJanela()
     {
       using (Form1 vForm = new Form1(new String[0]))
       {
         vForm.Show();
+        // Consome o pedido de saída de Application.Exit, para que não feche a caixa de outro teste.
         Application.DoEvents();
         Assert.True(vForm.Visible);
         Button vExecutar = (Button)vForm.Controls["Bo_Executar"];
@@ -26,6 +27,11 @@ namespace MonitorSQL.Tests
         XmlNodeList vLinhas = ProcessadorTracerTests.LeLinhas("janela");
         Assert.Equal(1, vLinhas.Count);
         Assert.Equal("SELECT 1", vLinhas[0].Attributes["QUERY"].Value);
+
+        ((Button)vForm.Controls["button1"]).PerformClick();
+        Assert.False(vForm.Visible);
+        // Consome o pedido de saída de Application.Exit, para que não feche a caixa de outro teste.
+        Application.DoEvents();
       }
     }
   }
