@@ -13,7 +13,6 @@ namespace MonitorSQL.Tests
       using (Form1 vForm = new Form1(new String[0]))
       {
         vForm.Show();
-        // Consome o pedido de saída de Application.Exit, para que não feche a caixa de outro teste.
         Application.DoEvents();
         Assert.True(vForm.Visible);
         Button vExecutar = (Button)vForm.Controls["Bo_Executar"];
