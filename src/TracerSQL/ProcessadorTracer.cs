@@ -28,37 +28,40 @@ namespace TracerSQL
       // Only the file name is used for output: its last three characters become "xml", so
       // "trace.txt" is saved as TracerXML\trace.xml under the startup folder.
       FileInfo vArq = new FileInfo(vNomeArquivo);
-      StreamReader vLinhaArq = new StreamReader(vNomeArquivo);
+      StreamReader vLinhaArq = null;
       vArqXml = new XmlDocument();
       try
       {
+        vLinhaArq = new StreamReader(vNomeArquivo);
         Stream vGravaArq;
         // The embedded schema must contain DATAPACKET/ROWDATA, because each header line appends a
         // ROW element there.
         vGravaArq = Assembly.GetExecutingAssembly().GetManifestResourceStream("MonitorSQL.ClientDataSetSchema.xml");
         vArqXml.Load(vGravaArq);
+        vGravaArq.Close();
         while (!vLinhaArq.EndOfStream)
         {
           vCodLinha = vCodLinha += 1;
           vLinhaTxt = vLinhaArq.ReadLine();
           if (LinhaCabecalho(vLinhaTxt))
           {
-            // No ROW exists before the first line, so pending statement text is flushed only from
-            // the second line on.
-            if (vCodLinha > 1)
+            // Pending statement text is flushed only once a ROW exists; text before the first
+            // header belongs to no ROW and is not kept.
+            if (vLinhaXml != null)
               InterpretaQuery();
             // Insere uma nova LinhaXml
             vLinhaXml = vArqXml["DATAPACKET"]["ROWDATA"].AppendChild(vArqXml.CreateElement("ROW"));
             InterpretaCabecalho();
           }
-          else
+          else if (vLinhaXml != null)
           {
             // Each statement line gets a trailing '\r'; InterpretaQuery strips the final ones.
             vQuery += vLinhaTxt + '\r';
           }
         }
         // Output da última linha
-        InterpretaQuery();
+        if (vLinhaXml != null)
+          InterpretaQuery();
         // Grava o XML
         if (Application.StartupPath.Length > 3)
           vArqXml.Save(Application.StartupPath + "\\TracerXML\\" + vArq.Name.Substring(0, vArq.Name.Length - 3) + "xml");
@@ -68,6 +71,12 @@ namespace TracerSQL
       catch (Exception e)
       {
         MessageBox.Show(e.ToString(), "Monitor SQL", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+      }
+      finally
+      {
+        // Releases the trace file, after an error too.
+        if (vLinhaArq != null)
+          vLinhaArq.Close();
       }
     }
 

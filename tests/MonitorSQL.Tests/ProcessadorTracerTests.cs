@@ -117,10 +117,14 @@ namespace MonitorSQL.Tests
     }
 
     [Fact]
-    public void CabecalhoIncompletoMostraErroENaoGrava()
+    public void CabecalhoIncompletoOuArquivoFaltandoMostraErroENaoGrava()
     {
       Assert.Equal("Monitor SQL", Converte("incompleto", "000001\t12\t14:02:01\nSELECT 1\n"));
       Assert.False(File.Exists(CaminhoXml("incompleto")));
+
+      TracerSQL.ProcessadorTracer vP = new TracerSQL.ProcessadorTracer();
+      vP.vNomeArquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+      Assert.Equal("Monitor SQL", FechaCaixaDeErro(vP.ProcessaArquivo));
     }
   }
 }
