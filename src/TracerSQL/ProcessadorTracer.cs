@@ -16,7 +16,6 @@ namespace TracerSQL
     String vQuery = "";
     String vLinhaTxt = "";
     char[] vNumero = new Char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
-    Int32 vCodLinha = 0;
 
     public ProcessadorTracer()
     {
@@ -41,7 +40,6 @@ namespace TracerSQL
         vGravaArq.Close();
         while (!vLinhaArq.EndOfStream)
         {
-          vCodLinha = vCodLinha += 1;
           vLinhaTxt = vLinhaArq.ReadLine();
           if (LinhaCabecalho(vLinhaTxt))
           {
