@@ -82,8 +82,7 @@ namespace TracerSQL
     {
       // A header line starts with a digit and has a tab at index 6, for example six digits
       // followed by a tab.
-      bool vResultado = !String.IsNullOrEmpty(pLinha) && (pLinha.Length > 6) && (pLinha.IndexOfAny(vNumero, 0, 1) != -1) && (pLinha[6] == '\t');
-      return vResultado;
+      return !String.IsNullOrEmpty(pLinha) && (pLinha.Length > 6) && (pLinha.IndexOfAny(vNumero, 0, 1) != -1) && (pLinha[6] == '\t');
     }
 
     // Significado dos campos: 1)TRACEID	2)SESSION	3)TIMENOW	4)ROWS	5)TIMEEXEC	6)USER	7)CONNECTION	8)COMPONENT
