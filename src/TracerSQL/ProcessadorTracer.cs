@@ -32,12 +32,12 @@ namespace TracerSQL
       try
       {
         vLinhaArq = new StreamReader(vNomeArquivo);
-        Stream vGravaArq;
+        Stream vEsquema;
         // The embedded schema must contain DATAPACKET/ROWDATA, because each header line appends a
         // ROW element there.
-        vGravaArq = Assembly.GetExecutingAssembly().GetManifestResourceStream("MonitorSQL.ClientDataSetSchema.xml");
-        vArqXml.Load(vGravaArq);
-        vGravaArq.Close();
+        vEsquema = Assembly.GetExecutingAssembly().GetManifestResourceStream("MonitorSQL.ClientDataSetSchema.xml");
+        vArqXml.Load(vEsquema);
+        vEsquema.Close();
         while (!vLinhaArq.EndOfStream)
         {
           vLinhaTxt = vLinhaArq.ReadLine();
