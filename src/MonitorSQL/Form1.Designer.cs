@@ -11,7 +11,7 @@ namespace MonitorSQL
     private System.Windows.Forms.Button Bo_Executar;
     private System.Windows.Forms.TextBox Ed_Arquivo;
     private System.Windows.Forms.OpenFileDialog openFileDialog1;
-    private System.Windows.Forms.Button button1;
+    private System.Windows.Forms.Button Bo_Fechar;
     private string[] vArqEntrada;
 
     /// <summary>
@@ -32,7 +32,7 @@ namespace MonitorSQL
       this.Bo_Executar = new System.Windows.Forms.Button();
       this.Ed_Arquivo = new System.Windows.Forms.TextBox();
       this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
-      this.button1 = new System.Windows.Forms.Button();
+      this.Bo_Fechar = new System.Windows.Forms.Button();
       this.SuspendLayout();
       // 
       // Bo_Arquivo
@@ -66,22 +66,22 @@ namespace MonitorSQL
       // 
       this.openFileDialog1.FileName = "openFileDialog1";
       // 
-      // button1
+      // Bo_Fechar
       // 
-      this.button1.Location = new System.Drawing.Point(329, 48);
-      this.button1.Name = "button1";
-      this.button1.Size = new System.Drawing.Size(75, 23);
-      this.button1.TabIndex = 3;
-      this.button1.Text = "Fechar";
-      this.button1.UseVisualStyleBackColor = true;
-      this.button1.Click += new System.EventHandler(this.button1_Click);
+      this.Bo_Fechar.Location = new System.Drawing.Point(329, 48);
+      this.Bo_Fechar.Name = "Bo_Fechar";
+      this.Bo_Fechar.Size = new System.Drawing.Size(75, 23);
+      this.Bo_Fechar.TabIndex = 3;
+      this.Bo_Fechar.Text = "Fechar";
+      this.Bo_Fechar.UseVisualStyleBackColor = true;
+      this.Bo_Fechar.Click += new System.EventHandler(this.Bo_Fechar_Click);
       // 
       // Form1
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(416, 83);
-      this.Controls.Add(this.button1);
+      this.Controls.Add(this.Bo_Fechar);
       this.Controls.Add(this.Ed_Arquivo);
       this.Controls.Add(this.Bo_Executar);
       this.Controls.Add(this.Bo_Arquivo);

@@ -33,7 +33,7 @@ namespace MonitorSQL
       }
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void Bo_Fechar_Click(object sender, EventArgs e)
     {
       Application.Exit();
     }

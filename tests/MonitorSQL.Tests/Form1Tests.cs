@@ -27,7 +27,7 @@ namespace MonitorSQL.Tests
         Assert.Equal(1, vLinhas.Count);
         Assert.Equal("SELECT 1", vLinhas[0].Attributes["QUERY"].Value);
 
-        ((Button)vForm.Controls["button1"]).PerformClick();
+        ((Button)vForm.Controls["Bo_Fechar"]).PerformClick();
         Assert.False(vForm.Visible);
         // Consome o pedido de saída de Application.Exit, para que não feche a caixa de outro teste.
         Application.DoEvents();
